@@ -210,6 +210,7 @@ public class StatsMain : MonoBehaviour
     private void FinishInvoke()
     {
         Player.gameObject.SetActive(false);
+        winP.SetActive(true);
         Cursor.visible = true;
         Cursor.lockState = CursorLockMode.None;
     }
