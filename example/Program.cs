@@ -84,13 +84,18 @@ public static class Program
         return Screen();
     }
 
-    /// <summary>Scene, state, player, HUD, active panels, playing sounds, sliders, texts and cursor.</summary>
+    /// <summary>Scene, state, player, camera, HUD, active panels, playing sounds, sliders, texts and cursor.</summary>
     public static string Screen()
     {
         var parts = new List<string> { "scene " + SceneManager.loadedIndex };
         if (Scenes.stats) parts.Add(Scenes.stats.gameState.ToString());
         if (Scenes.player)
             parts.Add("player " + (Scenes.player.gameObject.activeInHierarchy ? Scenes.player.transform.position.ToString() : "hidden"));
+        if (GameObject.Find("Camera") is GameObject cam)
+        {
+            var look = cam.transform.eulerAngles;
+            parts.Add($"camera {cam.transform.position} pitch {(look.x > 180 ? look.x - 360 : look.x):0} yaw {look.y:0}");
+        }
         if (Scenes.hud.Count > 0)
             parts.Add(Scenes.hud[0].text.gameObject.activeInHierarchy
                 ? "HUD " + string.Join(", ", Scenes.hud.Select(h => (h.label + " " + h.text.text).Trim()))

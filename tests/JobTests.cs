@@ -243,7 +243,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15And16_RopeClimbAndFinish()
+    public void Job15_RopeIsPlacedThenClimbed()
     {
         Play();
         Player.rope = 1;
@@ -254,10 +254,19 @@ public class JobTests : GameTest
         Assert.True(GameObject.Find("rope"));
         Line("");
         Assert.Contains("player (22.5, 32.3, -3.7)", Line("E"));
+    }
+
+    [Fact]
+    public void Job16_FinishHidesTheHudThenThePlayer()
+    {
+        Play();
+        Line("mouse 90 0");
+        Stand(22.5f, -3.7f, 32.3f);
         Line("W x15");
         Assert.Equal(GameStates.finished, Stats.gameState);
-        Assert.Contains("HUD hidden | panels:  | sounds: ropeSet ropeUse finish |", Line(""));
-        Assert.Contains("player hidden | HUD hidden | panels: winPanel", Line(" x100"));
+        Assert.Contains("HUD hidden | panels:  | sounds: finish |", Line(""));
+        Assert.Contains("HUD hidden | panels: winPanel", Line(" x100"));
+        Assert.False(Player.gameObject.activeSelf);
         Assert.True(Cursor.visible);
         Assert.StartsWith("scene 0", Line("Escape"));
     }
@@ -302,11 +311,17 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job20And21_ValidatorsShapeWhatIsTyped()
+    public void Job20_DigitValidatorKeepsOnlyDigits()
     {
         Program.Launch(2);
         Assert.Contains("digits \"12\"", Line("type digits 1a2"));
         Assert.Equal(2, Find<TMP_InputField>("digits").caretPosition);
+    }
+
+    [Fact]
+    public void Job21_PhoneNumberValidatorShapesTheDigits()
+    {
+        Program.Launch(2);
         Assert.Contains("phone \"(555) 123-4567\"", Line("type phone 555-123x4567"));
         Assert.Equal(14, Find<TMP_InputField>("phone").caretPosition);
     }

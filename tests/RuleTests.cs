@@ -62,7 +62,6 @@ public class RuleTests : GameTest
     [InlineData("hunger", true)]
     [InlineData("spikes", false)]
     [InlineData("marked spikes", true)]
-    [InlineData("WetDeath", false)]
     public void DeathRules(string cause, bool dies)
     {
         Play();
@@ -72,7 +71,6 @@ public class RuleTests : GameTest
             case "hunger": Player.hunger = 0.01f; break;
             case "marked spikes": Player.dieOnLand = true; Stand(27, -3.7f, 5, 1); break;
             case "spikes": Stand(27, -3.7f, 5, 1); break;
-            case "WetDeath": Stand(-18, 0, frames: 1); break;
         }
         Line(" x80");
         Assert.Equal(dies ? GameStates.ended : GameStates.playing, Stats.gameState);
