@@ -66,8 +66,7 @@ namespace UnityEngine
         internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         internal static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 
-        private static List<Collider> Colliders() =>
-            PlayerLoop.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().ToList();
+        private static List<Collider> Colliders() => PlayerLoop.ActiveComponents().OfType<Collider>().ToList();
 
         /// <summary>The nearest collider on the mask's layers that the ray enters within maxDistance.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
