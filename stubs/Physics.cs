@@ -98,16 +98,17 @@ namespace UnityEngine
         internal static void Step()
         {
             var colliders = Colliders();
+            var body = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             var touching = new HashSet<(Collider, Collider)>();
-            foreach (var rb in colliders.Select(c => c.attachedRigidbody).Where(rb => rb != null).Distinct().ToList())
+            foreach (var rb in body.Values.Where(rb => rb != null).Distinct().ToList())
             {
                 if (rb.useGravity) rb.velocity += gravity * Time.fixedDeltaTime;
                 rb.velocity += rb.force * Time.fixedDeltaTime;
                 rb.force = Vector3.zero;
                 rb.transform.position += rb.velocity * Time.fixedDeltaTime;
 
-                foreach (var a in colliders.Where(c => !c.isTrigger && c.attachedRigidbody == rb))
-                    foreach (var b in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != rb))
+                foreach (var a in colliders.Where(c => !c.isTrigger && body[c] == rb))
+                    foreach (var b in colliders.Where(c => !c.isTrigger && body[c] != rb))
                         if (PushOut(rb, a, b)) touching.Add((a, b));
             }
             foreach (var (a, b) in touching.Except(contacts).ToList())
@@ -122,7 +123,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = body[a], rb = body[b];
                     if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && Overlap(a, b))
                         now.Add((a, b));
                 }
