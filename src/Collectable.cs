@@ -47,7 +47,7 @@ public class Collectable : MonoBehaviour
         if (Stats.gameState == GameStates.playing)
         {
             // The timer only runs while playing, so regrowth pauses with the game.
-            regrowthTime = Mathf.Clamp(regrowthTime - Time.deltaTime, 0, _regrowthTime);
+            regrowthTime = Mathf.Clamp(regrowthTime - Time.deltaTime, 0, regrowthTime);
 
             if(regrowthTime == 0 && !isCollectable)
             {

@@ -50,7 +50,7 @@ public class InputMove : MonoBehaviour
     private void Rotate()
     {
         // Yaw follows the camera so forward movement matches where the player looks.
-        transform.rotation = Quaternion.Euler(transform.rotation.x, GameObject.Find("Camera").transform.eulerAngles.y, 0);
+        transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, GameObject.Find("Camera").transform.eulerAngles.y, 0);
     }
     private void Move()
     {
@@ -71,9 +71,6 @@ public class InputMove : MonoBehaviour
         }
         else
             AirAcceleration();
-
-        // The multiplier lasts one step only and is reset to 1 at the end of Move.
-        acceleration *= accelerationMulti;
 
         if(Input.GetKey(KeyCode.C) || Input.GetKey(KeyCode.LeftControl))
         {
@@ -99,6 +96,9 @@ public class InputMove : MonoBehaviour
         // The jump runs before the force is applied, so a jump can change accelerationMulti for
         // this step.
         Controller.Jump.UpdateJump();
+
+        // The multiplier lasts one step only and is reset to 1 at the end of Move.
+        acceleration *= accelerationMulti;
 
         // The force is proportional to the speed gap; for example a gap of 2 with ground
         // acceleration 12 gives a force of 24.

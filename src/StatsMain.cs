@@ -224,9 +224,9 @@ public class StatsMain : MonoBehaviour
         Cursor.visible = true;
         Cursor.lockState = CursorLockMode.None;
         pauseP.SetActive(true);
-        // Closes the quest panel, so after Resume the quest view is off even if isQuest is still
-        // true.
+        // Closes the quest panel, so after Resume the quest view is off and Tab opens it again.
         questP.SetActive(false);
+        isQuest = false;
         uiS.Play();
 
         for (int i = 0; i < soundsForPause.Length; i++)

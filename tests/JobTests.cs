@@ -94,6 +94,12 @@ public class JobTests : GameTest
         Assert.Contains("panels:  |", Line("Tab"));
         Line("mouse 40 0");
         Assert.Equal(40f, GameObject.Find("Camera").transform.eulerAngles.y, 3);
+        // Pausing closes the open panel; the first Tab after resuming opens it again.
+        Line("Tab");
+        Line("Escape");
+        Line("");
+        Line("Escape");
+        Assert.Contains("panels: questPanel", Line("Tab"));
     }
 
     [Fact]

@@ -55,6 +55,18 @@ public class RuleTests : GameTest
         Line("E");
         Line(" x600");
         Assert.False(flint.isCollectable);
+
+        // A harvest that takes longer than the bush's own regrowth is not cut short.
+        Play();
+        Line("cheats");
+        var bush = GameObject.Find("bush0").GetComponent<Collectable>();
+        bush._regrowthHarvestTime = 2 * bush._regrowthTime;
+        Stand(-1, 11);
+        Line("F");
+        Line("");
+        Line("F");
+        Line(" x" + (int)(60 * bush._regrowthTime));
+        Assert.False(bush.isCollectable);
     }
 
     [Theory]
