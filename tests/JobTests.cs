@@ -241,7 +241,7 @@ public class JobTests : GameTest
         Player.torch = 0.01f;
         Line(" x2");
         Assert.False(Player.torchOn);
-        Assert.Equal(0f, GameObject.Find("Directional Light").GetComponent<Light>().intensity);
+        Assert.Equal(0f, Find<Light>("Directional Light").intensity);
         Player.root = 10;
         Player.flint = 2;
         Line("click craft2");
@@ -296,7 +296,7 @@ public class JobTests : GameTest
         Play();
         Player.stick = 1;
         Line("Q");
-        var torchSound = GameObject.Find("torch").GetComponent<AudioSource>();
+        var torchSound = Find<AudioSource>("torch");
         Line("Escape");
         Assert.Equal(0f, Find<ParticleSystem>("snow").main.simulationSpeed);
         Assert.Equal(0f, torchSound.volume);

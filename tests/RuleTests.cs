@@ -59,7 +59,7 @@ public class RuleTests : GameTest
         // A harvest that takes longer than the bush's own regrowth is not cut short.
         Play();
         Line("cheats");
-        var bush = GameObject.Find("bush0").GetComponent<Collectable>();
+        var bush = Find<Collectable>("bush0");
         bush._regrowthHarvestTime = 2 * bush._regrowthTime;
         Stand(-1, 11);
         Line("F");
